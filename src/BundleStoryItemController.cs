@@ -206,6 +206,8 @@ public class BundleStoryItemController : MonoBehaviour {
 			price.atlas = _data.atlas;
             price.spriteName = Path.GetFileNameWithoutExtension( storyClass.BuyButtonImageFileName );
         }
+        // The fade ends at the price button's own alpha, so a button that can't be bought stays see-through.
+        price.GetComponent< TweenAlpha >().to = price.alpha;
 
 		// Lets drags that start on the story and intro images scroll the list instead of being
 		// taken by the buttons.

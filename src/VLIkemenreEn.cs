@@ -76,7 +76,7 @@ public class VLIkemenreEn : VLSiteData
         }
     }
 
-    public Color StoryTextColor
+    public override Color StoryTextColor
     {
         get
         {
@@ -218,7 +218,7 @@ public class VLIkemenreEn : VLSiteData
         }
     }
 
-    public Color PriceTextColor
+    public override Color PriceTextColor
     {
         get
         {

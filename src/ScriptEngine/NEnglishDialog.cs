@@ -270,7 +270,7 @@ namespace ScriptEngine
 					_DialogLine[i].fontSize = 34;
 					_DialogLine[i].transform.localScale = new Vector3(0.5f,0.5f,0.5f);
 					// Lines stack downward from -35 in 24-unit steps; line 2 sits at -83.
-					_DialogLine[i].transform.localPosition = new Vector3(_DialogLine[i].transform.localPosition.x,-35f + -24f * i,_DialogLine[i].transform.localPosition.y);
+					_DialogLine[i].transform.localPosition = new Vector3(_DialogLine[i].transform.localPosition.x,-35f + -24f * i,_DialogLine[i].transform.localPosition.z);
 				}
 				_WidthCheckLable.fontSize = 34;
 			}
@@ -280,7 +280,7 @@ namespace ScriptEngine
 				{
 					_DialogLine[i].fontSize = 54;
 					_DialogLine[i].transform.localScale = new Vector3(0.5f,0.5f,0.5f);
-					_DialogLine[i].transform.localPosition = new Vector3(_DialogLine[i].transform.localPosition.x,-35f + -28f * i,_DialogLine[i].transform.localPosition.y);
+					_DialogLine[i].transform.localPosition = new Vector3(_DialogLine[i].transform.localPosition.x,-35f + -28f * i,_DialogLine[i].transform.localPosition.z);
 				}
 				_WidthCheckLable.fontSize = 54;
 			}

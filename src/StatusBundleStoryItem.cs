@@ -1,0 +1,6 @@
+public enum StatusBundleStoryItem {
+	None,
+	LoadAtlas,
+	LoadedAtlas,
+	SetAtlas,
+}

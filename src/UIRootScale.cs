@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The design size of the UI root.
+/// </summary>
+public class UIRootScale : MonoBehaviour {
+	public int manualWidth;
+	public int manualHeight;
+}
