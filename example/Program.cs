@@ -107,6 +107,7 @@ public static class Program
 	{
 		BundleStoryController controller = Scenes.BundleStore();
 		controller.SetBundleList(new VLBundleSelectDto(new VLJsonDictionary(File.ReadAllText(response))));
+		Engine.Run(60);
 		foreach (string[] price in rest.Where(a => a.Contains('=')).Select(a => a.Split('=', 2)))
 			GameObject.Find(VLProductInfo.retBundleStoryObject).SendMessage(VLProductInfo.retBundleStoryMethod, JsonConvert.SerializeObject(new { itemId = price[0], price = price[1] }));
 		Engine.Run(60);

@@ -11,7 +11,8 @@ public class BundleStoreTests
 {
 	BundleStoryController _controller;
 
-	// The sample list shown as the example shows it, with bundle files for every story but 15.
+	// The sample list shown as the example shows it, with bundle files for every story but 15; the store's
+	// replies come once the items have loaded.
 	void ShowSample(params string[] replies)
 	{
 		string folder = Path.Combine(Path.GetTempPath(), "bundle-store-tests");
@@ -20,6 +21,7 @@ public class BundleStoreTests
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
 		_controller = Scenes.BundleStore();
 		_controller.SetBundleList(new VLBundleSelectDto(new VLJsonDictionary(File.ReadAllText("response.json"))));
+		Engine.Run(60);
 		foreach (string reply in replies) GameObject.Find("BundleStoryController").SendMessage("GetBundleItemPriceEnd", reply);
 		Engine.Run(60);
 	}
