@@ -82,6 +82,8 @@ public class BundleStoryItemController : MonoBehaviour {
     }
 
     public void ResetSprites() {
+        // Stops a load under way, so the next one does not run beside it and overwrite its atlas.
+        StopAllCoroutines();
         InVisilbe();
         Clear();
         _loadStat = StatusBundleStoryItem.None;
@@ -147,6 +149,12 @@ public class BundleStoryItemController : MonoBehaviour {
         // Waits for the atlas before any sprite is assigned; if the atlas is already held,
         // LoadAtlas returns at once.
         yield return StartCoroutine( LoadAtlas() );
+        // A failed load leaves the item in None, so it loads again the next time it is in view.
+        if( _data.atlas == null ) {
+            _loadStat = StatusBundleStoryItem.None;
+            _loadingAnim.SetActive(false);
+            yield break;
+        }
 	
         VLBundleSelectStoryDto storyClass = _data.dto;
         UISprite story = transform.FindChild( _storyController.ButtonStoryName ).GetComponent< UISprite >();
@@ -244,15 +252,18 @@ public class BundleStoryItemController : MonoBehaviour {
 			yield break;
 		}
 		
-		if ( null == www.assetBundle ) {
+		if ( null == www.assetBundle && www.error == null ) {
+			www.Dispose();
 			yield break;
 		}
 
+		// A failed download or a file missing from the cache is downloaded again.
 		if( www.error != null ) {
 			VLDlVersionPrefs.SetVersion( fileName, 0 );
 			VLUserPrefs.InitErrorFlag = 1;
 			Debug.Log( www.error );
-			yield return www;
+			www.Dispose();
+			yield break;
 		}
 
 		AssetBundle bundle = www.assetBundle;

@@ -18,6 +18,7 @@ public class BundleStoreTests
 		string folder = Path.Combine(Path.GetTempPath(), "bundle-store-tests");
 		Directory.CreateDirectory(folder + "/contents");
 		foreach (string id in new[] { "0012", "0013", "0014", "12345" }) File.WriteAllText(folder + "/contents/DlBundleStoryInfo" + id + ".unity3d", "");
+		File.Delete(folder + "/contents/DlBundleStoryInfo0015.unity3d");
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", folder);
 		_controller = Scenes.BundleStore();
 		_controller.SetBundleList(new VLBundleSelectDto(new VLJsonDictionary(File.ReadAllText("response.json"))));
@@ -60,7 +61,7 @@ public class BundleStoreTests
 		Engine.Run(60);
 		Assert.False(Item("12").gameObject.activeSelf);
 		Assert.StartsWith("story 14 x=0 SetAtlas atlas=DlBundleStoryInfo0014", Line("14"));
-		Assert.StartsWith("story 15 x=240 SetAtlas", Line("15"));
+		Assert.StartsWith("story 15 x=240 None atlas=-", Line("15"));
 	}
 
 	[Fact]
@@ -102,11 +103,17 @@ public class BundleStoreTests
 	}
 
 	[Fact]
-	public void MissingBundleFileShowsNoAtlasAndTheOthersLoad()
+	public void MissingBundleFileIsDownloadedAgainAndLoadsOnceItIsThere()
 	{
 		ShowSample();
-		Assert.StartsWith("story 15 x=720 SetAtlas atlas=- story=button_bundle_select_0015", Line("15"));
+		Assert.StartsWith("story 15 x=720 None atlas=- story= ", Line("15"));
+		Assert.Equal(0, PlayerPrefs.prefs["DlVersion_DlBundleStoryInfo0015.unity3d"]);
+		Assert.Equal(1, PlayerPrefs.prefs["InitErrorFlag"]);
 		Assert.StartsWith("story 14 x=480 SetAtlas atlas=DlBundleStoryInfo0014", Line("14"));
+
+		File.WriteAllText(Path.GetTempPath() + "/bundle-store-tests/contents/DlBundleStoryInfo0015.unity3d", "");
+		Scroll(-1f);
+		Assert.StartsWith("story 15 x=719 SetAtlas atlas=DlBundleStoryInfo0015", Line("15"));
 	}
 
 	[Fact]
@@ -120,5 +127,7 @@ public class BundleStoreTests
 		Assert.EndsWith("priceLabel=on '$1.99'", Line("12"));
 		Assert.Equal(VLSiteData.Site.PriceTextColor, Item("12").transform.FindChild(_controller.lableBundleStoryPriceName).GetComponent<UILabel>().color);
 		Assert.EndsWith("priceLabel=off ''", Line("13"));
+		// Both replies came in one frame: the load that the first one started was stopped, not left beside the second.
+		Assert.Equal(1, Engine.objects.Count(o => o.name == "DlBundleStoryInfo0012" && o.GetComponent<UIAtlas>() != null));
 	}
 }

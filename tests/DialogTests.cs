@@ -84,10 +84,12 @@ public class DialogTests
 		WaitForFullText();
 		Assert.Equal(new[] { 54, 54, 54 }, Lines().Select(l => l.fontSize));
 		Assert.Equal(new[] { -35f, -63f, -91f }, Lines().Select(l => l.transform.localPosition.y));
+		Assert.All(Lines(), l => Assert.Equal(0f, l.transform.localPosition.z));
 		Tap();
 		WaitForFullText();
 		Assert.Equal(new[] { 34, 34, 34 }, Lines().Select(l => l.fontSize));
 		Assert.Equal(new[] { -35f, -59f, -83f }, Lines().Select(l => l.transform.localPosition.y));
+		Assert.All(Lines(), l => Assert.Equal(0f, l.transform.localPosition.z));
 	}
 
 	[Fact]
