@@ -111,7 +111,7 @@ public class BundleStoreTests
 		Assert.Equal(1, PlayerPrefs.prefs["InitErrorFlag"]);
 		Assert.StartsWith("story 14 x=480 SetAtlas atlas=DlBundleStoryInfo0014", Line("14"));
 
-		File.WriteAllText(Path.GetTempPath() + "/bundle-store-tests/contents/DlBundleStoryInfo0015.unity3d", "");
+		File.WriteAllText(VLDeviceSetting.ContentsCacheFolder + "/DlBundleStoryInfo0015.unity3d", "");
 		Scroll(-1f);
 		Assert.StartsWith("story 15 x=719 SetAtlas atlas=DlBundleStoryInfo0015", Line("15"));
 	}
