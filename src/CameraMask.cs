@@ -17,23 +17,23 @@ public class CameraMask : MonoBehaviour
         Sprite topSprite = Sprite.Create(_maskTexture, new Rect(0, 0, 16, 16), new Vector2(0, 0));
         // Each rect must fit inside its texture, e.g. 800x200 needs a texture at least that large,
         // or Sprite.Create fails.
-        Sprite topsprite1 = Sprite.Create(_maskTexture1, new Rect(0, 0, 800, 200), new Vector2(0, 0));
-        Sprite topsprite2 = Sprite.Create(_maskTexture2, new Rect(0, 0, 200, 800), new Vector2(0, 0));
+        Sprite topBottomSprite = Sprite.Create(_maskTexture1, new Rect(0, 0, 800, 200), new Vector2(0, 0));
+        Sprite leftRightSprite = Sprite.Create(_maskTexture2, new Rect(0, 0, 200, 800), new Vector2(0, 0));
 
         GameObject uiMT = new GameObject();
         GameObject uiMB = new GameObject();
         GameObject uiML = new GameObject();
         GameObject uiMR = new GameObject();
 
-        UI2DSprite UI2D = uiMT.AddComponent<UI2DSprite>();
-        UI2DSprite UI2D1 = uiMB.AddComponent<UI2DSprite>();
-        UI2DSprite UI2D2 = uiML.AddComponent<UI2DSprite>();
-        UI2DSprite UI2D3 = uiMR.AddComponent<UI2DSprite>();
+        UI2DSprite spriteMT = uiMT.AddComponent<UI2DSprite>();
+        UI2DSprite spriteMB = uiMB.AddComponent<UI2DSprite>();
+        UI2DSprite spriteML = uiML.AddComponent<UI2DSprite>();
+        UI2DSprite spriteMR = uiMR.AddComponent<UI2DSprite>();
 
-        UI2D.sprite2D = topsprite1;
-        UI2D1.sprite2D = topsprite1;
-        UI2D2.sprite2D = topsprite2;
-        UI2D3.sprite2D = topsprite2;
+        spriteMT.sprite2D = topBottomSprite;
+        spriteMB.sprite2D = topBottomSprite;
+        spriteML.sprite2D = leftRightSprite;
+        spriteMR.sprite2D = leftRightSprite;
 
         // Each pivot faces the inner edge, so a mask placed on a border grows outward and leaves
         // the design area uncovered.
@@ -54,12 +54,12 @@ public class CameraMask : MonoBehaviour
 
         // A z of -10 in the same local space, so the masks sit in front of other widgets in that
         // depth order.
-        float num = -10;
+        float maskZ = -10;
 
-        uiMT.transform.localPosition = new Vector3(0, manualHeight / 2, num);
-        uiMB.transform.localPosition = new Vector3(0, -1 * manualHeight / 2, num);
-        uiML.transform.localPosition = new Vector3(-1 * manualWidth / 2, 0, num);
-        uiMR.transform.localPosition = new Vector3(manualWidth / 2, 0, num);
+        uiMT.transform.localPosition = new Vector3(0, manualHeight / 2, maskZ);
+        uiMB.transform.localPosition = new Vector3(0, -1 * manualHeight / 2, maskZ);
+        uiML.transform.localPosition = new Vector3(-1 * manualWidth / 2, 0, maskZ);
+        uiMR.transform.localPosition = new Vector3(manualWidth / 2, 0, maskZ);
 
         uiMT.transform.localScale = new Vector3(800, 200, 0);
         uiMB.transform.localScale = new Vector3(800, 200, 0);
