@@ -6,10 +6,6 @@ using UnityEngine;
 /// </summary>
 public class VLIkemenreEn : VLSiteData
 {
-    public VLIkemenreEn()
-    {
-    }
-
     protected override string SiteDomain
     {
         get
@@ -48,7 +44,7 @@ public class VLIkemenreEn : VLSiteData
         {
             // The store link is built from Package on each read, so it follows whatever that
             // property returns.
-            return "https://play.google.com/store/apps/details?id=" + this.Package;
+            return "https://play.google.com/store/apps/details?id=" + Package;
         }
     }
 

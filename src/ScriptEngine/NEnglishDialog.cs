@@ -242,7 +242,7 @@ namespace ScriptEngine
 
 			for(int i=0; i<=STEP_MAX; i++)
 			{
-				float theta = (float)i / (float)STEP_MAX;
+				float theta = (float)i / STEP_MAX;
 				float delta; // 移動量
 				// Four sine swings over the 60 steps, with peak 5% of the background width, fading
 				// by 1 - theta². At theta 0.5 the fade factor is 0.75; at the last step it is 0.
